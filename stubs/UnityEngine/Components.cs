@@ -63,13 +63,12 @@ namespace UnityEngine
 		/// <summary>Hits the first active collider whose box, position ± localScale / 2, holds the ray's x and y.</summary>
 		public static RaycastHit2D Raycast(Vector3 origin, Vector3 direction)
 		{
-			RaycastHit2D hit = new RaycastHit2D();
 			foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>()) {
 				Transform t = c.transform;
-				if (hit.collider == null && Math.Abs(origin.x - t.position.x) <= t.localScale.x / 2 && Math.Abs(origin.y - t.position.y) <= t.localScale.y / 2)
-					hit.collider = c;
+				if (Math.Abs(origin.x - t.position.x) <= t.localScale.x / 2 && Math.Abs(origin.y - t.position.y) <= t.localScale.y / 2)
+					return new RaycastHit2D { collider = c };
 			}
-			return hit;
+			return new RaycastHit2D();
 		}
 	}
 

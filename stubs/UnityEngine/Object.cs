@@ -21,13 +21,14 @@ namespace UnityEngine
 			foreach (Component copy in copies.Values.OfType<Component>())
 				for (Type t = copy.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						Object[] array = f.GetValue(copy) as Object[];
+						object value = f.GetValue(copy);
+						Object[] array = value as Object[];
 						if (array != null) {
 							array = (Object[])array.Clone();
 							for (int i = 0; i < array.Length; i++)
 								array[i] = (Object)map(array[i]);
 						}
-						f.SetValue(copy, array ?? map(f.GetValue(copy)));
+						f.SetValue(copy, array ?? map(value));
 					}
 			return copies[original];
 		}
