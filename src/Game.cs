@@ -73,7 +73,7 @@ public class Game : MScene {
 		tk2dTextMesh label = (tk2dTextMesh) Instantiate (plusLabel, position + Vector3.up * 1f, Camera.main.transform.rotation);
 		label.text = "+" + score;
 		label.rigidbody.velocity = Vector3.up * 2;
-		Destroy (label, 4);
+		Destroy (label.gameObject, 4);
 		addScore (score);
 		updateStarsBar ();
 	}
@@ -171,7 +171,8 @@ public class Game : MScene {
 		Ray ray = Camera.main.ScreenPointToRay(clickPosition);
             
             RaycastHit hit;
-            Physics.Raycast(ray, out hit);
+            if (!Physics.Raycast(ray, out hit))
+                return;
 			turrelDirection = horizontTurret.transform.position - hit.point;
             this.attackCoords = hit.point;
             turrelDirection = turrelDirection.normalized;
@@ -240,13 +241,13 @@ public class Game : MScene {
 
     private float getStarsCount()
     {
-        // A tenth of the bonuses, truncated; with fewer than 10 bonuses this is 0 and the division
-        // has no finite result.
+        // A tenth of the bonuses, truncated; with fewer than 10 bonuses this is 0, and the division
+        // then counts each bonus.
         int requreidCount  = (int)(0.1f * this.maxScore);
         // Stars grow by 3 for each tenth collected above the level's requirement: 20 bonuses,
         // level 1, score 4 gives 3 stars.
         return
-            3 * (float)(score - MApplication.instance.currentLevel * requreidCount) / requreidCount;
+            3 * (float)(score - MApplication.instance.currentLevel * requreidCount) / Math.Max(1, requreidCount);
     }
     private int getRequreidScore()
     {
@@ -311,7 +312,7 @@ public class Game : MScene {
 		tk2dTextMesh label = (tk2dTextMesh)Instantiate(labelProto, position + Vector3.up * 3f, Camera.main.transform.rotation);
 		label.text = text;
 		label.rigidbody.velocity = Vector3.up * 2;
-		Destroy (label, 4);
+		Destroy (label.gameObject, 4);
 	}
 	public void inGameLabel (Vector3 position, string text)
 	{

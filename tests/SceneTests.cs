@@ -68,6 +68,12 @@ public class SceneTests : Play
 		Level("tap 760 441");
 		Assert.Equal(Quaternion.identity, One<Game>().horizontTurret.transform.rotation);
 		Assert.Equal(0, Count("Arrow(Clone)"));
+		// Looking up at the sky, the tap hits no ground: nothing turns or fires.
+		Camera.main.transform.rotation = Quaternion.Euler(-90, 0, 0);
+		Run("tap 600 240");
+		Assert.Equal(Quaternion.identity, One<Game>().horizontTurret.transform.rotation);
+		Assert.Equal(0, Count("Arrow(Clone)"));
+		Camera.main.transform.rotation = Quaternion.Euler(90, 0, 0);
 
 		Run("tap 600 240");
 		// The main camera shows 16.7 x 20 units from above, so this tap hits (8.3, 0, 0).
@@ -97,12 +103,24 @@ public class SceneTests : Play
 		One<Game>().addScore(1, new Vector3(1, 0, 1));
 		Assert.EndsWith("| x 1 | +1 | HP 1 | Stars 0.5", Run("wait 0"));
 		Assert.Equal(Vector3.up * 2, One<tk2dTextMesh>(t => t.text == "+1").rigidbody.velocity);
+		Run("wait 4.5");
+		Assert.Equal(0, Count("Plus(Clone)"));
+		// With fewer than ten bonuses the stars bar still reads a number.
+		Application.LoadLevel("Game");
+		Application.Frame(0);
+		foreach (GameObject bonus in GameObject.FindGameObjectsWithTag("Bonus").Skip(5))
+			Object.Destroy(bonus);
+		Run("wait 0");
+		One<Game>().addScore(0, new Vector3(1, 0, 1));
+		Assert.EndsWith("| Stars 0", Run("wait 0"));
 	}
 
 	[Fact]
 	public void DamageShowsOnTheBarAndLosesWhenHitPointsRunOut()
 	{
 		Assert.Contains("| -30 | HP 0.7 |", Level("send Player damage 30"));
+		Run("wait 4.5");
+		Assert.Equal(0, Count("Minus(Clone)"));
 		Assert.Contains("Level failed", Run("send Player damage 70"));
 	}
 
