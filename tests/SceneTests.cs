@@ -69,11 +69,12 @@ public class SceneTests : Play
 		Assert.Equal(Quaternion.identity, One<Game>().horizontTurret.transform.rotation);
 		Assert.Equal(0, Count("Arrow(Clone)"));
 		// Looking up at the sky, the tap hits no ground: nothing turns or fires.
+		Quaternion down = Camera.main.transform.rotation;
 		Camera.main.transform.rotation = Quaternion.Euler(-90, 0, 0);
 		Run("tap 600 240");
 		Assert.Equal(Quaternion.identity, One<Game>().horizontTurret.transform.rotation);
 		Assert.Equal(0, Count("Arrow(Clone)"));
-		Camera.main.transform.rotation = Quaternion.Euler(90, 0, 0);
+		Camera.main.transform.rotation = down;
 
 		Run("tap 600 240");
 		// The main camera shows 16.7 x 20 units from above, so this tap hits (8.3, 0, 0).
