@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CFX_MyScript : MonoBehaviour {
 
-    public CFX_MyScript()
-    {
-    }
-
 	// Use this for initialization
 	void Start () {
 		renderer.sortingOrder=5;
